@@ -1,12 +1,11 @@
 // Stand-in of the host game's plug-in API: only the members the module and its host use.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
-public class MonoBehaviour
-{
-}
+public class MonoBehaviour { }
 }
 
 public class KSPField : Attribute
@@ -22,9 +21,7 @@ public class PartModule : UnityEngine.MonoBehaviour
 
     public Vessel vessel { get { return part.vessel; } }
 
-    public virtual void OnStart(StartState state)
-    {
-    }
+    public virtual void OnStart(StartState state) { }
 }
 
 public class ModuleEnginesFX : PartModule
@@ -41,14 +38,7 @@ public class Part
 
     public T FindModuleImplementing<T>() where T : class
     {
-        foreach (PartModule module in Modules)
-        {
-            if (module is T found)
-            {
-                return found;
-            }
-        }
-        return null;
+        return Modules.OfType<T>().FirstOrDefault();
     }
 
     public double RequestResource(string resourceName, double demand)
