@@ -1,30 +1,12 @@
 using System;
 using System.Linq;
-using WeldeRa;
 using Xunit;
 
 public class PlasmaGeneratorTests
 {
     static double[] Run(float throttle, double h2uo4, double plasma, bool ignited = true, int steps = 1)
     {
-        var vessel = new Vessel();
-        var engine = new Part { vessel = vessel };
-        var tank = new Part { vessel = vessel };
-        vessel.parts.Add(engine);
-        vessel.parts.Add(tank);
-        var generator = new NOVA_PlasmaGenerator { part = engine };
-        engine.Modules.Add(new ModuleEnginesFX { part = engine, EngineIgnited = ignited, currentThrottle = throttle });
-        engine.Modules.Add(generator);
-        tank.Resources.Add(new PartResource { resourceName = "H2UO4", amount = h2uo4, maxAmount = 10 });
-        tank.Resources.Add(new PartResource { resourceName = "LiquidNitrogen", amount = 10, maxAmount = 10 });
-        tank.Resources.Add(new PartResource { resourceName = "Plasma", amount = plasma, maxAmount = 5 });
-        HighLogic.LoadedSceneIsFlight = true;
-        generator.OnStart(PartModule.StartState.Flight);
-        for (int step = 0; step < steps; step++)
-        {
-            generator.FixedUpdate();
-        }
-        return tank.Resources.Select(resource => Math.Round(resource.amount, 6)).ToArray();
+        return Host.Run(throttle, ignited, h2uo4, 10, plasma, 5, steps).Select(resource => Math.Round(resource.amount, 6)).ToArray();
     }
 
     [Fact]
