@@ -92,10 +92,11 @@ public class NOVA_PlasmaGenerator : PartModule
         double scaledInput1 = input1Desired * scale;
         double scaledInput2 = input2Desired * scale;
 
-        part.RequestResource(inputResource1, scaledInput1);
-        part.RequestResource(inputResource2, scaledInput2);
-        // A negative request adds the produced amount to the part's storage.
-        part.RequestResource(outputResource, -scaledOutput);
+        double input1Received = part.RequestResource(inputResource1, scaledInput1);
+        double input2Received = part.RequestResource(inputResource2, scaledInput2);
+        // A negative request adds the produced amount to the part's storage. Flow rules can deliver
+        // less than the vessel-wide totals show, so the output shrinks to the smaller share received.
+        part.RequestResource(outputResource, -scaledOutput * Math.Min(input1Received / scaledInput1, input2Received / scaledInput2));
     }
 
     /// <summary>
